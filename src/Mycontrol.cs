@@ -29,13 +29,15 @@ namespace Pocketedu
 
 		public Mycontrol()
 		{
-			// All painting goes through this Graphics, not the one passed to OnPaint.
 			graphics = this.CreateGraphics();
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
+			// All painting goes through the Graphics passed to OnPaint, which has the control's
+			// present size.
+			graphics = e.Graphics;
 			// Each type value draws one kind, and other values draw nothing here. text must be set
 			// for types 2 and 7, and obrazok for types 3 and 7.
 			if (type == 1) // label1
