@@ -2089,6 +2089,7 @@ namespace Pocketedu
 				this.cekbox.Text = "False";
 				this.cekbox.Font = new System.Drawing.Font("Courier New", 12, FontStyle.Regular);
 				this.cekbox.CheckStateChanged+=new System.EventHandler(this.cekbox_CheckStateChanged);
+				this.cekbox_CheckStateChanged(cekbox, EventArgs.Empty);
 				this.addnewitempanel.Controls.Add(cekbox);
 				cekbox.BringToFront();
 
@@ -2324,6 +2325,8 @@ namespace Pocketedu
 				
 				this.otazkatextbox.Text = "";
 				this.odpovedtextbox.Text = "";
+				if(gametype == 1)
+					this.cekbox_CheckStateChanged(cekbox, EventArgs.Empty);
 			}
 
 
@@ -3369,13 +3372,10 @@ namespace Pocketedu
 
 			this.totalplayingminutes = Convert.ToInt32(totalplayingminutes + minuty);
 			this.totalplayingseconds = this.totalplayingseconds + sekundy;
-			// Carries seconds into minutes. Example: 59 stored plus 5 new gives 64, saved as one
-			// more minute and 4 seconds.
-			if(this.totalplayingseconds>60)
-			{
-				this.totalplayingminutes++;
-				this.totalplayingseconds -=60;
-			}
+			// Carries every full minute of seconds into minutes. Example: 59 stored plus 5 new
+			// gives 64, saved as one more minute and 4 seconds.
+			this.totalplayingminutes += this.totalplayingseconds / 60;
+			this.totalplayingseconds %= 60;
 
 
 			writer.WriteAttributeString("Totalplayingminutes", this.totalplayingminutes.ToString());
