@@ -321,11 +321,6 @@ namespace Pocketedu.Tests
 			Assert.Contains("Select Level To Play:", Captions());
 		}
 
-		private string[] Rows()
-		{
-			return form.vyberlevela.Take(4).Select(r => r.text).ToArray();
-		}
-
 		private int Sum(string attribute)
 		{
 			return Regex.Matches(Read("lvl"), attribute + "=\"(\\d+)\"").Cast<Match>().Sum(m => int.Parse(m.Groups[1].Value));

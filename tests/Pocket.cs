@@ -81,6 +81,14 @@ namespace Pocketedu.Tests
 			return (one.text == answer) == right ? one : At(10, 130);
 		}
 
+		/// <summary>
+		/// The captions of the 4 rows of the level list.
+		/// </summary>
+		protected string[] Rows()
+		{
+			return form.vyberlevela.Take(4).Select(r => r.text).ToArray();
+		}
+
 		protected IEnumerable<Control> All(Control parent)
 		{
 			foreach(Control c in parent.Controls)

@@ -214,10 +214,5 @@ namespace Pocketedu.Tests
 			Call("polickotext", option, text);
 			return option;
 		}
-
-		private string[] Rows()
-		{
-			return form.vyberlevela.Take(4).Select(r => r.text).ToArray();
-		}
 	}
 }
