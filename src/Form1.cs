@@ -2289,7 +2289,8 @@ namespace Pocketedu
 
 		/// <summary>
 		/// Appends at index pocetotazok with zero counters. i = 0 saves and returns to the level
-		/// menu; any other value only clears the boxes for the next entry.
+		/// menu; any other value only clears the boxes for the next entry, where a True/False
+		/// answer follows the False box again.
 		/// </summary>
 		private void Additem(String questionstring, String answerstring, int i)
 		{
