@@ -148,7 +148,7 @@ namespace Pocketedu.Tests
 		protected void Tick(string handler, int times)
 		{
 			for(int i = 0; i < times; i++)
-				typeof(Form1).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+				Call(handler, null, EventArgs.Empty);
 		}
 
 		protected object Call(string method, params object[] args)
