@@ -1047,6 +1047,7 @@ namespace Pocketedu
 				{
 					
 					vyberlevela[i].text = polelevelov[i+levelscroll,0].ToString().Remove(((String)polelevelov[i+levelscroll,0]).Length-4,4);
+					vyberlevela[i].farba = System.Drawing.Color.FromArgb(209,221,241);
 					makelevelcaption(vyberlevela[i]);
 					vyberlevela[i].obrazok = new Bitmap(asm.GetManifestResourceStream("Pocketedu.resources.file.gif"));
 
@@ -1333,6 +1334,7 @@ namespace Pocketedu
 		/// </summary>
 		private void makedetailpanel()
 		{
+			detailscroll = 0;
 
 			detailviewpanel = new Panel();
 			this.detailviewpanel.Size = new System.Drawing.Size(240, 320);

@@ -116,14 +116,17 @@ namespace Pocketedu.Tests
 		[Fact]
 		public void ArrowsScrollTheList()
 		{
-			for(int i = 0; i < 6; i++)
+			for(int i = 0; i < 4; i++)
 				Level("level" + i, 0);
+			Level("folder/inner", 0);
 			Start();
 			string[] before = Rows();
 			Raise(At(210, 180));
 			Assert.Equal(before.Skip(1), Rows().Take(3));
+			Assert.Equal("folder", Rows()[3]);
 			Raise(At(210, 83));
 			Assert.Equal(before, Rows());
+			Assert.Equal(System.Drawing.Color.FromArgb(209,221,241), form.vyberlevela[3].farba);
 		}
 
 		[Fact]
@@ -178,6 +181,10 @@ namespace Pocketedu.Tests
 			Assert.NotEqual(System.Drawing.Color.SpringGreen, form.DetailItemquestion[1].farbapozadia);
 			Assert.Equal("q17", form.DetailItemquestion[17].text);
 			Assert.Null(form.DetailItemquestion[18]);
+			Click("Next");
+			Assert.Equal("q15", form.DetailItemquestion[0].text);
+			Close();
+			Click("Detailed View");
 			Click("Next");
 			Assert.Equal("q15", form.DetailItemquestion[0].text);
 			Click("Prev");
