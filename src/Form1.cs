@@ -1768,7 +1768,7 @@ namespace Pocketedu
 
 		/// <summary>
 		/// After deleting, both panels are rebuilt so the list shows the shifted rows. The item
-		/// panel then shows whichever item moved into slot i.
+		/// panel then shows whichever item moved into slot i; after the last item, only the list.
 		/// </summary>
 		private void TextCaption6_Click(Object sender, System.EventArgs e)
 		{
@@ -1784,7 +1784,8 @@ namespace Pocketedu
 
 
 			makedetailpanel();
-			makemoredetailpanel(i);
+			if(i < pocetotazok)
+				makemoredetailpanel(i);
 		}
 
 		private void TextCaption7_Click(Object sender, System.EventArgs e)
@@ -2783,9 +2784,13 @@ namespace Pocketedu
 
 		/// <summary>
 		/// Reloads the saved file so the level menu shows statistics that include this session.
+		/// A wrong answer whose right option is still showing is dropped with the quiz, so
+		/// timer2 moves no closed quiz on.
 		/// </summary>
 		private void closebuttoncl_Click(Object sender, System.EventArgs e)
 		{
+			timer2.Enabled = false;
+			ticktime = 0;
 			this.clickgamepanel.Dispose();
 
 			resetvalues();
@@ -2820,6 +2825,12 @@ namespace Pocketedu
 					// The search starts one past the current break, so the space already used as a
 					// break is not found again.
 					medzierlen = povodnytext.IndexOf(" ",dlzka+1);
+					// A first word longer than maxdlzka is cut at maxdlzka, and no letter is lost.
+					if(dlzka==0 && (medzierlen==-1 || medzierlen>maxdlzka))
+					{
+						pocetriadkov++;
+						return povodnytext.Remove(maxdlzka, povodnytext.Length-maxdlzka) + "\n" +dlhytext(povodnytext.Remove(0, maxdlzka), maxdlzka);
+					}
 					if(medzierlen==-1)
 					{
 						pocetriadkov++;
@@ -2880,7 +2891,7 @@ namespace Pocketedu
 
 		/// <summary>
 		/// Question caption fit, using widths 22, 27 and 29 with sizes 12, 10 and 9. clgamepanel
-		/// then replaces the size with zmensitext by length.
+		/// and nextpart then replace the size with zmensitext by length.
 		/// </summary>
 		private void polickootazka(object sender, String moznost)
 		{
@@ -3036,10 +3047,11 @@ namespace Pocketedu
 		/// </summary>
 		private void clickygameloop(int odpovedbool)
 		{
-			// Removes any "more" buttons that polickotext added for the previous question before
+			// Removes any "more" buttons that the captions got for the previous question before
 			// new captions are laid out.
 			moznost2caption.Controls.Clear();
 			moznost1caption.Controls.Clear();			
+			otazkacaption.Controls.Clear();
 
 			kolkaotazka++;
 
@@ -3114,7 +3126,12 @@ namespace Pocketedu
 
 
 
-			polickotext(otazkacaption,otazka);
+			// The question is laid out again as clgamepanel lays it out.
+			if(gametype == 1)
+				polickotext(otazkacaption,otazka);
+			else
+				polickootazka(otazkacaption,otazka);
+			otazkacaption.textsize = zmensitext(otazkacaption.text.Length);
 			otazkacaption.Refresh();
 
 

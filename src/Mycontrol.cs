@@ -55,7 +55,7 @@ namespace Pocketedu
 				if (this.text.Length > 20)
 					graphics.DrawString(this.text, new Font(font, textsize, FontStyle.Regular), new SolidBrush(farbatextu),10, 10);
 				else
-					graphics.DrawString(this.text, new Font(font, textsize, FontStyle.Regular), new SolidBrush(Color.Black), this.Size.Width/2 - (this.text.Length*10/2), this.Size.Height/2 - (textsize*2/3));
+					graphics.DrawString(this.text, new Font(font, textsize, FontStyle.Regular), new SolidBrush(farbatextu), this.Size.Width/2 - (this.text.Length*10/2), this.Size.Height/2 - (textsize*2/3));
 			}
 			if (type == 3) // obrazok
 			{

@@ -90,13 +90,14 @@ namespace Pocketedu.Tests
 			Boxes()[0].Text = "truth";
 			All(form).OfType<ComboBox>().First().SelectedIndex = 1;
 			Click("Add it");
+			string plain = "irregular_verbs_of_the_third_conjugation";
 			Click("Add Blank Level");
-			Boxes()[0].Text = "plain";
+			Boxes()[0].Text = plain;
 			Click("Add it");
 			Assert.Contains("gametype=\"1\"", Read("truth"));
-			Assert.Contains("gametype=\"0\"", Read("plain"));
+			Assert.Contains("gametype=\"0\"", Read(plain));
 			Assert.Contains("truth", Captions());
-			Assert.Contains("plain", Captions());
+			Assert.Contains(plain, Captions().Select(c => c.Replace("\n", "")));
 		}
 
 		[Fact]

@@ -104,6 +104,7 @@ namespace Pocketedu.Tests
 			Raise(form.DetailItemquestion[2]);
 			Click("Delete Item");
 			Assert.Matches("EN=\"q0\" SK=\"a0\" SEEN=\"1\" RIGHT=\"1\" />\\s*<slovicko EN=\"q1\" SK=\"a1\" SEEN=\"2\" RIGHT=\"1\" />\\s*<Stats", Read("lvl"));
+			Assert.DoesNotContain("   q2", Captions());
 		}
 
 		[Fact]
