@@ -1731,7 +1731,7 @@ namespace Pocketedu
 			this.moredetailpanel.Controls.Add(changeitem);
 			changeitem.BringToFront();
 			changeitem.ID = id;
-			changeitem.Click+=new EventHandler(this.TextCaption7_Click);
+			changeitem.Click+=new EventHandler(this.changeitem_Click);
 
 			Mycontrol deleteitem= new Mycontrol();
 			deleteitem.Size = new System.Drawing.Size(160, 20);
@@ -1743,7 +1743,7 @@ namespace Pocketedu
 			deleteitem.BringToFront();
 
 			deleteitem.ID = id;
-			deleteitem.Click+=new EventHandler(this.TextCaption6_Click);
+			deleteitem.Click+=new EventHandler(this.deleteitem_Click);
 
 
 
@@ -1770,7 +1770,7 @@ namespace Pocketedu
 		/// After deleting, both panels are rebuilt so the list shows the shifted rows. The item
 		/// panel then shows whichever item moved into slot i; after the last item, only the list.
 		/// </summary>
-		private void TextCaption6_Click(Object sender, System.EventArgs e)
+		private void deleteitem_Click(Object sender, System.EventArgs e)
 		{
 			Mycontrol odstranovanie = (Mycontrol)sender;
 
@@ -1788,13 +1788,11 @@ namespace Pocketedu
 				makemoredetailpanel(i);
 		}
 
-		private void TextCaption7_Click(Object sender, System.EventArgs e)
+		private void changeitem_Click(Object sender, System.EventArgs e)
 		{
-			Mycontrol odstranovanie = (Mycontrol)sender;
+			Mycontrol kontrolka = (Mycontrol)sender;
 
-			int i = odstranovanie.ID;
-
-			makechangeitempanel(i);
+			makechangeitempanel(kontrolka.ID);
 		}
 
 
