@@ -406,16 +406,16 @@ namespace Pocketedu
 			backgroundpic.BringToFront();
 
 
-			Mycontrol tryagainbutton = new Mycontrol();
-			tryagainbutton.text = "Go Play";
-			tryagainbutton.Location = new System.Drawing.Point(45,160);
-			tryagainbutton.Size = new System.Drawing.Size(110, 24);
-			tryagainbutton.type = 2;
-			thankyoupanel.Controls.Add(tryagainbutton);
-			tryagainbutton.BringToFront();
+			Mycontrol goplaybutton = new Mycontrol();
+			goplaybutton.text = "Go Play";
+			goplaybutton.Location = new System.Drawing.Point(45,160);
+			goplaybutton.Size = new System.Drawing.Size(110, 24);
+			goplaybutton.type = 2;
+			thankyoupanel.Controls.Add(goplaybutton);
+			goplaybutton.BringToFront();
 
 
-			tryagainbutton.Click+=new EventHandler(this.goplaybutton_Click);
+			goplaybutton.Click+=new EventHandler(this.goplaybutton_Click);
 
 		}
 
@@ -553,25 +553,25 @@ namespace Pocketedu
 			backgroundpic.BringToFront();
 
 
-			Mycontrol textregfailed = new Mycontrol();
-			textregfailed.text = "Playing time \n  is over";
-			textregfailed.textsize = 17;
-			textregfailed.farbatextu = System.Drawing.Color.DarkOrange; 
-			textregfailed.Location = new System.Drawing.Point(17,15);
-			textregfailed.Size = new System.Drawing.Size(180, 60);
-			textregfailed.type = 1;
-			timeoutpanel.Controls.Add(textregfailed);
-			textregfailed.BringToFront();
+			Mycontrol texttimeout = new Mycontrol();
+			texttimeout.text = "Playing time \n  is over";
+			texttimeout.textsize = 17;
+			texttimeout.farbatextu = System.Drawing.Color.DarkOrange; 
+			texttimeout.Location = new System.Drawing.Point(17,15);
+			texttimeout.Size = new System.Drawing.Size(180, 60);
+			texttimeout.type = 1;
+			timeoutpanel.Controls.Add(texttimeout);
+			texttimeout.BringToFront();
 
-			Mycontrol textregfailed2 = new Mycontrol();
-			textregfailed2.text = "We hope you like\nthis game and you\nregister it soon.";
-			textregfailed2.textsize = 12;
-			textregfailed2.farbatextu = System.Drawing.Color.Black; 
-			textregfailed2.Location = new System.Drawing.Point(17,70);
-			textregfailed2.Size = new System.Drawing.Size(180, 90);
-			textregfailed2.type = 1;
-			timeoutpanel.Controls.Add(textregfailed2);
-			textregfailed2.BringToFront();
+			Mycontrol textregistersoon = new Mycontrol();
+			textregistersoon.text = "We hope you like\nthis game and you\nregister it soon.";
+			textregistersoon.textsize = 12;
+			textregistersoon.farbatextu = System.Drawing.Color.Black; 
+			textregistersoon.Location = new System.Drawing.Point(17,70);
+			textregistersoon.Size = new System.Drawing.Size(180, 90);
+			textregistersoon.type = 1;
+			timeoutpanel.Controls.Add(textregistersoon);
+			textregistersoon.BringToFront();
 
 		}
 
@@ -851,14 +851,14 @@ namespace Pocketedu
 
 
 
-			Mycontrol addedtextdirectory = new Mycontrol();
-			addedtextdirectory.text = "Adding Blank Level:";
-			addedtextdirectory.textsize = 10;
-			addedtextdirectory.Location = new System.Drawing.Point(5,5);
-			addedtextdirectory.Size = new System.Drawing.Size(180, 20);
-			addedtextdirectory.type = 4;
-			addnewitempanel.Controls.Add(addedtextdirectory);
-			addedtextdirectory.BringToFront();
+			Mycontrol addedtextlevel = new Mycontrol();
+			addedtextlevel.text = "Adding Blank Level:";
+			addedtextlevel.textsize = 10;
+			addedtextlevel.Location = new System.Drawing.Point(5,5);
+			addedtextlevel.Size = new System.Drawing.Size(180, 20);
+			addedtextlevel.type = 4;
+			addnewitempanel.Controls.Add(addedtextlevel);
+			addedtextlevel.BringToFront();
 
 
 			Mycontrol lname = new Mycontrol();
@@ -1283,7 +1283,7 @@ namespace Pocketedu
 		/// </summary>
 		public int totalminimal()
 		{
-			int returny = 0;
+			int spolu = 0;
 
 			for(int i=0; i<pocetotazok; i++)
 			{
@@ -1293,17 +1293,17 @@ namespace Pocketedu
 				// The next check raises k so that seen+k reaches 16. Examples: 0 seen gives 16. 20
 				// seen with 18 right gives 1. 20 seen with 19 right gives -9, which is clamped to
 				// 0.
-				int	procentualdvaacco = System.Convert.ToInt16((10*(0.9*System.Convert.ToDouble(slovnik[i,2])-System.Convert.ToDouble(slovnik[i,3]))))+1;
-				if((procentualdvaacco+System.Convert.ToInt16(slovnik[i,2])<16))
-					procentualdvaacco = 16-System.Convert.ToInt16(slovnik[i,2]);
-				if(procentualdvaacco<0)
-					procentualdvaacco = 0;
-				returny +=procentualdvaacco;
+				int	minimum = System.Convert.ToInt16((10*(0.9*System.Convert.ToDouble(slovnik[i,2])-System.Convert.ToDouble(slovnik[i,3]))))+1;
+				if((minimum+System.Convert.ToInt16(slovnik[i,2])<16))
+					minimum = 16-System.Convert.ToInt16(slovnik[i,2]);
+				if(minimum<0)
+					minimum = 0;
+				spolu +=minimum;
 			
 			}
 
 
-			return returny;
+			return spolu;
 
 		}
 
@@ -1702,12 +1702,12 @@ namespace Pocketedu
 
 			// Same estimate as totalminimal, but without the clamp at zero. Any value of zero or
 			// below shows Completed.
-			int	procentualdvaacco = System.Convert.ToInt16((10*(0.9*System.Convert.ToDouble(slovnik[id,2])-System.Convert.ToDouble(slovnik[id,3]))))+1;
-			if((procentualdvaacco+System.Convert.ToInt16(slovnik[id,2])<16))
-				procentualdvaacco = 16-System.Convert.ToInt16(slovnik[id,2]);
+			int	minimum = System.Convert.ToInt16((10*(0.9*System.Convert.ToDouble(slovnik[id,2])-System.Convert.ToDouble(slovnik[id,3]))))+1;
+			if((minimum+System.Convert.ToInt16(slovnik[id,2])<16))
+				minimum = 16-System.Convert.ToInt16(slovnik[id,2]);
 
-			if(procentualdvaacco>0)
-				remains.text = "Minimum: " +procentualdvaacco;
+			if(minimum>0)
+				remains.text = "Minimum: " +minimum;
 			else
 				remains.text = "Minimum: Completed";
 
@@ -1819,12 +1819,12 @@ namespace Pocketedu
 			backgroundpic.BringToFront();
 
 
-			Mycontrol addedtextdirectory = new Mycontrol();
-			addedtextdirectory.Size = new System.Drawing.Size(100, 25);
-			addedtextdirectory.Location = new System.Drawing.Point(10,10);
-			addedtextdirectory.text = "Update:";
-			this.addnewitempanel.Controls.Add(addedtextdirectory);
-			addedtextdirectory.BringToFront();
+			Mycontrol addedtextupdate = new Mycontrol();
+			addedtextupdate.Size = new System.Drawing.Size(100, 25);
+			addedtextupdate.Location = new System.Drawing.Point(10,10);
+			addedtextupdate.text = "Update:";
+			this.addnewitempanel.Controls.Add(addedtextupdate);
+			addedtextupdate.BringToFront();
 
 
 
@@ -2499,7 +2499,7 @@ namespace Pocketedu
 		/// value is loaded from and saved to Stats.
 		/// </summary>
 		private int gametype =0;
-		private int publicodpoved;
+		private int zlaodpoved;
 		public Bitmap bgpicture = null;
 		public Bitmap bigPlanes = null;
 		public Bitmap most = null;
@@ -2942,9 +2942,9 @@ namespace Pocketedu
 
 		private void morebutton_Click(Object sender, System.EventArgs e)
 		{
-			Mycontrol cast = (Mycontrol)sender;
+			Mycontrol kontrolka = (Mycontrol)sender;
 
-			makemorepanel(cast.text);
+			makemorepanel(kontrolka.text);
 
 		}
 
@@ -3166,15 +3166,16 @@ namespace Pocketedu
 		}
 
 		/// <summary>
-		/// publicodpoved holds the opposite of the right option. timer2_Tick highlights moznost2
-		/// when it is 1 and moznost1 otherwise, so the highlight always lands on the right answer.
+		/// zlaodpoved holds the wrong option, the opposite of the right one. timer2_Tick
+		/// highlights moznost2 when it is 1 and moznost1 otherwise, so the highlight always lands
+		/// on the right answer.
 		/// </summary>
 		private void makerightpanel(int spravnaodpoved)
 		{
 			if(spravnaodpoved==1)
-				publicodpoved = 2;
+				zlaodpoved = 2;
 			else 
-				publicodpoved = 1;
+				zlaodpoved = 1;
 
 			timer2.Enabled = true;
 
@@ -3440,13 +3441,13 @@ namespace Pocketedu
 				backgroundpic.BringToFront();
 
 
-				Mycontrol odadit = new Mycontrol();
-				odadit.Location = new System.Drawing.Point(20,10);
+				Mycontrol loadingtext = new Mycontrol();
+				loadingtext.Location = new System.Drawing.Point(20,10);
 
-				odadit.Size = new System.Drawing.Size(90,25);
-				odadit.text = "Loading...";
-				loadingpanel.Controls.Add(odadit);
-				odadit.BringToFront();
+				loadingtext.Size = new System.Drawing.Size(90,25);
+				loadingtext.text = "Loading...";
+				loadingpanel.Controls.Add(loadingtext);
+				loadingtext.BringToFront();
 
 
 
@@ -3562,7 +3563,7 @@ namespace Pocketedu
 		{
 			if(ticktime==0)
 			{
-				if(publicodpoved==1)
+				if(zlaodpoved==1)
 				{
 					this.moznost2caption.farba = System.Drawing.Color.SpringGreen;
 					this.moznost2caption.Refresh();
