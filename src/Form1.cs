@@ -227,7 +227,6 @@ namespace Pocketedu
 
 			//Nastavenie pozadia menu
 			Mycontrol backgroundpic = new Mycontrol();
-			System.Reflection.Assembly asm = System.Reflection.Assembly.GetExecutingAssembly();
 			backgroundpic.obrazok = new Bitmap(asm.GetManifestResourceStream("Pocketedu.resources.background.unregistered.bmp"));
 			backgroundpic.type = 3;	
 			backgroundpic.Size = new System.Drawing.Size(240, 320);
@@ -303,7 +302,6 @@ namespace Pocketedu
 
 
 			Mycontrol topPanel = new Mycontrol();
-			System.Reflection.Assembly asm = System.Reflection.Assembly.GetExecutingAssembly();
 			topPanel.obrazok = new Bitmap(asm.GetManifestResourceStream("Pocketedu.resources.background.logo.bmp"));
 			topPanel.type = 3;	
 			topPanel.Size = new System.Drawing.Size(240, 62);
@@ -602,7 +600,6 @@ namespace Pocketedu
 
 			//Nastavenie pozadia menu
 			Mycontrol topPanel = new Mycontrol();
-			System.Reflection.Assembly asm = System.Reflection.Assembly.GetExecutingAssembly();
 			topPanel.obrazok = new Bitmap(asm.GetManifestResourceStream("Pocketedu.resources.background.logo.bmp"));
 			topPanel.type = 3;	
 			topPanel.Size = new System.Drawing.Size(240, 62);
@@ -647,7 +644,7 @@ namespace Pocketedu
 				// throw.
 				if(polelevelov[i+levelscroll,1] == "0")
 				{
-					vyberlevela[i].text = polelevelov[i+levelscroll,0].ToString().Remove(((String)polelevelov[i+levelscroll,0]).Length-4,4);
+					vyberlevela[i].text = polelevelov[i+levelscroll,0].Remove(polelevelov[i+levelscroll,0].Length-4,4);
 					this.makelevelcaption(vyberlevela[i]);
 
 					vyberlevela[i].obrazok = new Bitmap(asm.GetManifestResourceStream("Pocketedu.resources.file.gif"));
@@ -1046,7 +1043,7 @@ namespace Pocketedu
 				if(polelevelov[i+levelscroll,1] == "0")
 				{
 					
-					vyberlevela[i].text = polelevelov[i+levelscroll,0].ToString().Remove(((String)polelevelov[i+levelscroll,0]).Length-4,4);
+					vyberlevela[i].text = polelevelov[i+levelscroll,0].Remove(polelevelov[i+levelscroll,0].Length-4,4);
 					vyberlevela[i].farba = System.Drawing.Color.FromArgb(209,221,241);
 					makelevelcaption(vyberlevela[i]);
 					vyberlevela[i].obrazok = new Bitmap(asm.GetManifestResourceStream("Pocketedu.resources.file.gif"));
@@ -1094,7 +1091,6 @@ namespace Pocketedu
 
 			//Nastavenie pozadia menu
 			Mycontrol topPanel = new Mycontrol();
-			System.Reflection.Assembly asm = System.Reflection.Assembly.GetExecutingAssembly();
 			topPanel.obrazok = new Bitmap(asm.GetManifestResourceStream("Pocketedu.resources.background.logo.bmp"));
 			topPanel.type = 3;	
 			topPanel.Size = new System.Drawing.Size(240, 62);
@@ -1122,7 +1118,7 @@ namespace Pocketedu
 			Mycontrol levelname = new Mycontrol();
 			// Drops the last 4 characters (the ".xml" that Addlevel appends) and cuts the name to
 			// 13 characters.
-			levelname.text = vybodkuj(levelfilename.ToString().Remove(levelfilename.Length-4,4),13);
+			levelname.text = vybodkuj(levelfilename.Remove(levelfilename.Length-4,4),13);
 			levelname.Size = new System.Drawing.Size(200, 20);
 			levelname.Location = new System.Drawing.Point(100,60);
 			levelname.BackColor = System.Drawing.Color.FromArgb(219,231,251);
@@ -1348,7 +1344,7 @@ namespace Pocketedu
 			levelname2.Size = new System.Drawing.Size(200, 30);
 			levelname2.Location = new System.Drawing.Point(20,0);
 			levelname2.farbatextu = System.Drawing.Color.FromArgb(216,99,6);
-			levelname2.text = levelfilename.ToString().Remove(levelfilename.Length-4,4);
+			levelname2.text = levelfilename.Remove(levelfilename.Length-4,4);
 			
 			// Names of 15 or more characters (extension included) keep the default text size;
 			// shorter names are drawn at 20.
@@ -1440,11 +1436,9 @@ namespace Pocketedu
 				// Mastered items are painted green across the whole row.
 				if(slovnik[i,4] == "1")
 				{
-					System.Drawing.Color farba;
-					farba = System.Drawing.Color.SpringGreen; 
-					DetailItemanswer[i].farbapozadia = farba;
-					DetailItemquestion[i].farbapozadia = farba;
-					DetailItemascore[i].farbapozadia = farba;
+					DetailItemanswer[i].farbapozadia = System.Drawing.Color.SpringGreen;
+					DetailItemquestion[i].farbapozadia = System.Drawing.Color.SpringGreen;
+					DetailItemascore[i].farbapozadia = System.Drawing.Color.SpringGreen;
 					DetailItemascore[i].type = 6;
 
 				}
@@ -1592,9 +1586,7 @@ namespace Pocketedu
 		{		
 			Mycontrol kontrolka = (Mycontrol)sender;
 
-			int ID = kontrolka.ID;
-
-			makemoredetailpanel(ID);
+			makemoredetailpanel(kontrolka.ID);
 		}
 
 
@@ -1691,7 +1683,7 @@ namespace Pocketedu
 			if(slovnik[id,2] == "0")
 				correct.text = "Percentage: n/a";
 			else
-				correct.text = "Percentage: " + Convert.ToString(System.Convert.ToInt16((System.Convert.ToDouble(slovnik[id,3])/System.Convert.ToDouble(slovnik[id,2])*100))) + "%" ;
+				correct.text = "Percentage: " + System.Convert.ToInt16((System.Convert.ToDouble(slovnik[id,3])/System.Convert.ToDouble(slovnik[id,2])*100)) + "%" ;
 
 			this.moredetailpanel.Controls.Add(correct);
 			correct.BringToFront();
@@ -2589,8 +2581,7 @@ namespace Pocketedu
 		/// </summary>
 		private void clgamepanel()
 		{
-			Random nahoda = new Random();
-			r = nahoda;
+			r = new Random();
 
 			loadxml();
 			this.spravzastavky();
@@ -2816,7 +2807,6 @@ namespace Pocketedu
 				int dlzka = 0;
 
 				int medzierlen;
-				int a;
 				bool exit = false;
 				while(exit == false)
 				{
@@ -2832,18 +2822,15 @@ namespace Pocketedu
 					if(medzierlen==-1)
 					{
 						pocetriadkov++;
-						return povodnytext.Remove(dlzka, povodnytext.Length-dlzka) + "\n" +dlhytext(povodnytext.Remove(0, povodnytext.Remove(dlzka, povodnytext.Length-dlzka).Length+1), maxdlzka);
+						return povodnytext.Remove(dlzka, povodnytext.Length-dlzka) + "\n" +dlhytext(povodnytext.Remove(0, dlzka+1), maxdlzka);
 					}
-					a = povodnytext.Remove(medzierlen, povodnytext.Length-medzierlen).Length;
-
-
-					if(a<=maxdlzka)				
-						dlzka=a;
+					if(medzierlen<=maxdlzka)				
+						dlzka=medzierlen;
 					else
 						exit=true;
 				}
 				pocetriadkov++;
-				return povodnytext.Remove(dlzka, povodnytext.Length-dlzka) + "\n" +dlhytext(povodnytext.Remove(0, povodnytext.Remove(dlzka, povodnytext.Length-dlzka).Length+1), maxdlzka);
+				return povodnytext.Remove(dlzka, povodnytext.Length-dlzka) + "\n" +dlhytext(povodnytext.Remove(0, dlzka+1), maxdlzka);
 			}
 			else
 			{
@@ -2950,7 +2937,6 @@ namespace Pocketedu
 
 		private void morebutton_ParentChanged(Object sender, System.EventArgs e)
 		{
-			Mycontrol cast = (Mycontrol)sender;
 		}
 
 		/// <summary>
@@ -3339,7 +3325,7 @@ namespace Pocketedu
 
 			// gametype is read only when Stats carries exactly three attributes. A file with only
 			// the two time attributes (as backupwritexml writes) loads as gametype 0.
-			if(((XmlNamedNodeMap)statistiky[0].Attributes).Count==3)
+			if(statistiky[0].Attributes.Count==3)
 				this.gametype = Convert.ToInt16(statistiky[0].Attributes["gametype"].InnerText);
 			else
 				this.gametype =0;
