@@ -8,7 +8,7 @@ using Xunit;
 namespace Pocketedu.Tests
 {
 	/// <summary>
-	/// One test for each job of the program, in the order of ../shared/JOBS.md.
+	/// One test for each job of the program, from the start screen to the close icons.
 	/// </summary>
 	public class JobTests : Pocket
 	{
