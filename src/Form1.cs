@@ -3505,11 +3505,8 @@ namespace Pocketedu
 
 			this.totalplayingminutes = Convert.ToInt32(totalplayingminutes + minuty);
 			this.totalplayingseconds = this.totalplayingseconds + sekundy;
-			if(this.totalplayingseconds>60)
-			{
-				this.totalplayingminutes++;
-				this.totalplayingseconds -=60;
-			}
+			this.totalplayingminutes += this.totalplayingseconds / 60;
+			this.totalplayingseconds %= 60;
 
 
 			writer.WriteAttributeString("Totalplayingminutes", this.totalplayingminutes.ToString());
