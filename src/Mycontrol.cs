@@ -29,7 +29,6 @@ namespace Pocketedu
 
 		public Mycontrol()
 		{
-			graphics = this.CreateGraphics();
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
